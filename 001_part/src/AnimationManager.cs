@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AnimationManager : MonoBehaviour
+{
+    public void LifeStarAnim()
+    {
+        GameObject.Find("Canvas").transform.Find("LifeStarAnim").gameObject.SetActive(true);
+    }
+}

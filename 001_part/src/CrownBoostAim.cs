@@ -1,0 +1,7 @@
+public class CrownBoostAim : CrownBoost
+{
+    protected override string boostTag
+    {
+        get { return "AimBall"; }
+    }
+}

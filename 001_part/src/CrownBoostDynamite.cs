@@ -1,0 +1,7 @@
+public class CrownBoostDynamite : CrownBoost
+{
+    protected override string boostTag
+    {
+        get { return "DynamiteBall"; }
+    }
+}

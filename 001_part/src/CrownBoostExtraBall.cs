@@ -1,0 +1,7 @@
+public class CrownBoostExtraBall : CrownBoost
+{
+    protected override string boostTag
+    {
+        get { return "ExtraBall"; }
+    }
+}

@@ -1,0 +1,5 @@
+public enum MenuMode
+{
+    Play,
+    Restart
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SequencePlayer : MonoBehaviour
+{
+    public void Play()
+    {
+        GetComponent<Animation>().Play();
+    }
+}
