@@ -38,8 +38,9 @@ public class DailyRewardManager : MonoBehaviour
         }
         // Reset so a doubling from an earlier opening of the screen is not carried into this one.
         doubleReward = 1;
-        // Candidate pool; setRewards draws from it without replacement, so no two buttons show the
-        // same reward.
+        // Candidate pool, refilled from empty on each opening; setRewards draws from it without
+        // replacement, so no two buttons show the same reward.
+        RewardList.Clear();
         RewardList.Add(new Reward("Coin", 1));
         RewardList.Add(new Reward("Coin", 2));
         RewardList.Add(new Reward("Coin", 3));

@@ -1,0 +1,124 @@
+using System.Linq;
+using Lean;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GiftTests : GameTest
+{
+    GameObject[] chests, gifts;
+
+    RewardGifts Gifts(string name)
+    {
+        var component = Add<RewardGifts>(name, false);
+        chests = Enumerable.Range(0, 5).Select(i => Add<Text>(name + "/Chest" + i + "/etiket/Text").transform.parent.parent.gameObject).ToArray();
+        gifts = Enumerable.Range(0, 5).Select(i => Add<Text>(name + "/Gift" + i + "/Text").transform.parent.gameObject).ToArray();
+        foreach (GameObject item in chests.Concat(gifts)) item.AddComponent<RectTransform>().localPosition = new Vector3(5, 5, 0);
+        component.rewardgift1 = chests;
+        component.rewardgift2 = gifts;
+        return component;
+    }
+
+    static string Label(GameObject item, string path) => item.transform.Find(path).GetComponent<Text>().text;
+
+    [Theory]
+    [InlineData(1, 1, 4, "24 saat", null)]
+    [InlineData(3, 1, 3, "12 saat", "x1")]
+    [InlineData(5, 1, 3, "10 saat", "x2")]
+    [InlineData(7, 1, 2, "10 saat", "x1")]
+    [InlineData(9, 1, 2, "4 saat", "x2")]
+    [InlineData(11, 1, 3, "10 saat", "x1")]
+    [InlineData(13, 1, 3, "6 saat", "x2")]
+    [InlineData(15, 1, 4, "12 saat", null)]
+    [InlineData(17, 1, 4, "10 saat", null)]
+    [InlineData(19, 1, 3, "8 saat", "x2")]
+    [InlineData(21, 1, 4, "10 saat", null)]
+    [InlineData(23, 1, 4, "8 saat", null)]
+    [InlineData(25, 1, 2, "6 saat", "x3")]
+    [InlineData(27, 1, 4, "10 saat", null)]
+    [InlineData(29, 1, 2, "8 saat", "x3")]
+    [InlineData(31, 2, 3, "x2", "x3")]
+    public void GiftMenuShowsTheStagesChestAndGiftWithTheirLabels(int stage, int chest, int gift, string timer, string count)
+    {
+        LeanLocalization.CurrentLanguage = "Turkish";
+        foreach (int hours in new[] { 4, 6, 8, 10, 12, 24 })
+            LeanLocalization.AddTranslation("Turkish", hours + " hrs", hours + " saat");
+        PlayerPrefs.SetInt("RG_number", stage);
+        Gifts("RewardMenuGift").gameObject.SetActive(true);
+
+        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == chest), chests.Select(c => c.activeSelf));
+        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == gift), gifts.Select(g => g.activeSelf));
+        Assert.Equal(timer, Label(chests[chest], "etiket/Text"));
+        if (gift == 4)
+        {
+            Assert.Equal(new Vector3(0, -104, 0), chests[chest].transform.localPosition);
+            return;
+        }
+        Assert.Equal(new Vector3(-127, -104, 0), chests[chest].transform.localPosition);
+        Assert.Equal(new Vector3(115, -104, 0), gifts[gift].transform.localPosition);
+        Assert.Equal(count, Label(gifts[gift], "Text"));
+    }
+
+    [Fact]
+    public void OtherGiftViewsSitHigherAndKeepTheirLabels()
+    {
+        PlayerPrefs.SetInt("RG_number", 3);
+        Gifts("RewardGift").gameObject.SetActive(true);
+        Assert.Equal(new Vector3(-127, -22, 0), chests[1].transform.localPosition);
+        Assert.Equal(new Vector3(115, -22, 0), gifts[3].transform.localPosition);
+        Assert.Equal("", Label(chests[1], "etiket/Text"));
+        Assert.Equal("", Label(gifts[3], "Text"));
+
+        Make("RewardGift", false);
+        Assert.All(chests.Take(4), c => Assert.Equal(new Vector3(0, -100, 0), c.transform.localPosition));
+    }
+
+    [Theory]
+    [InlineData(null)]
+    [InlineData(4)]
+    public void EvenOrMissingStageChangesNothing(int? stage)
+    {
+        if (stage.HasValue) PlayerPrefs.SetInt("RG_number", stage.Value);
+        Gifts("RewardMenuGift").gameObject.SetActive(true);
+        Assert.All(chests.Concat(gifts), item => Assert.True(item.activeSelf && item.transform.localPosition == new Vector3(5, 5, 0)));
+    }
+
+    [Fact]
+    public void BigGiftBarLightsOneSegmentPerDailyCountAndResetsPastFive()
+    {
+        var bar = Add<BigGiftBar>("Bar");
+        bar.barCount = Enumerable.Range(0, 5).Select(i => Make("Bar/Segment" + i, false)).ToArray();
+        PlayerPrefs.SetInt("countDaily", 3);
+        Host.Frame();
+        Assert.Equal(new[] { true, true, true, false, false }, bar.barCount.Select(s => s.activeSelf));
+        PlayerPrefs.SetInt("countDaily", 6);
+        Host.Frame();
+        Assert.Equal(0, PlayerPrefs.GetInt("countDaily"));
+    }
+
+    [Fact]
+    public void RewardNameShowsTheGameNumberOfTheStage()
+    {
+        PlayerPrefs.SetInt("RG_number", 5);
+        Text text = Add<Text>("Name");
+        text.enabled = false;
+        text.gameObject.AddComponent<rewardname>();
+        Host.Frame();
+        Assert.True(text.enabled);
+        Assert.Equal("Game 3", text.text);
+    }
+
+    [Fact]
+    public void RewardPoolGivesACopyOfOneRow()
+    {
+        int[][] rows = Enumerable.Range(0, 15).Select(r => Enumerable.Range(0, 4).Select(c => RewardPool.Rewards[r, c]).ToArray()).ToArray();
+        for (int i = 0; i < 30; i++)
+        {
+            int[] reward = RewardPool.generateReward();
+            int row = System.Array.FindIndex(rows, r => r.SequenceEqual(reward));
+            Assert.InRange(row, 0, 14);
+            reward[0] = -1;
+            Assert.Equal(rows[row][0], RewardPool.Rewards[row, 0]);
+        }
+    }
+}
