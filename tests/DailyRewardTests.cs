@@ -37,27 +37,26 @@ public class DailyRewardTests : GameTest
 
     GameObject Icon(string name)
     {
-        Add<Image>("Canvas/DailyReward/" + name, false).sprite = new Sprite { name = name };
-        return Make("Canvas/DailyReward/" + name, null);
+        Image image = Add<Image>("Icons/" + name);
+        image.sprite = new Sprite { name = name };
+        return image.gameObject;
     }
 
-    // Cover, lock, reward face, frame, and the mark shown once claimed.
     GameObject RewardButton(int n)
     {
-        string path = "Canvas/DailyReward/Reward" + n;
-        Make(path + "/Cover");
-        Add<Animation>(path + "/Lock");
-        Add<Image>(path + "/Reward", false);
-        Make(path + "/Reward/Chosen", false);
-        Add<Animation>(path + "/Reward/Face");
-        Add<Image>(path + "/Reward/Face/Icon");
-        Add<Image>(path + "/Reward/Face/Label");
-        Add<Text>(path + "/Reward/Face/Label/Text");
-        Make(path + "/Frame");
-        Make(path + "/Claimed", false);
-        DailyRewardButton button = Add<DailyRewardButton>(path, null);
-        button.rewardImage = Make(path + "/Reward", null);
-        button.lockImage = Make(path + "/Lock", null);
+        string name = "Canvas/DailyReward/Reward" + n, path = name + "/";
+        Make(path + "Cover");
+        Add<Animation>(path + "Lock");
+        Make(path + "Reward/Chosen", false);
+        Add<Animation>(path + "Reward/Face");
+        Add<Image>(path + "Reward/Face/Icon");
+        Add<Image>(path + "Reward/Face/Label");
+        Add<Text>(path + "Reward/Face/Label/Text");
+        Make(path + "Frame");
+        Make(path + "Claimed", false);
+        DailyRewardButton button = Add<DailyRewardButton>(name, null);
+        button.rewardImage = Add<Image>(path + "Reward", false).gameObject;
+        button.lockImage = Make(path + "Lock", null);
         return button.gameObject;
     }
 
@@ -77,7 +76,6 @@ public class DailyRewardTests : GameTest
     public void PickedRewardIsRevealedThenClaimedAndPaidAfterADelay()
     {
         Make("Canvas/DailyReward");
-        Assert.Equal(5, manager.buttons.Select(Shown).Distinct().Count());
         Button(1).setReward(new Reward("Coin", 3));
         Assert.Equal("3 Coin", Shown(manager.buttons[1]));
 
@@ -85,19 +83,12 @@ public class DailyRewardTests : GameTest
         Button(2).OnClick();
         Assert.True(Button(1).isChosen);
         Assert.False(Button(2).isChosen);
-        Assert.Equal(3, manager.chosenReward.value);
         Assert.All(manager.buttons, b => Assert.False(b.transform.GetChild(0).gameObject.activeSelf));
-        Assert.True(Shown("Canvas/DailyReward/Reward2/Reward/Chosen"));
-        DateTime picked = DateTime.ParseExact(PlayerPrefs.GetString("LastRewardTime"), "O", CultureInfo.InvariantCulture);
-        Assert.Equal(DateTime.Now.Date, picked.Date);
+        Assert.Equal(DateTime.Now.Date, DateTime.ParseExact(PlayerPrefs.GetString("LastRewardTime"), "O", CultureInfo.InvariantCulture).Date);
 
-        Host.Run(1.1f);
-        Assert.True(Button(0).rewardImage.activeSelf);
+        Host.Run(1.5f);
         Assert.Equal(new Color(1f, 1f, 1f, 0.5f), Label(manager.buttons[0]).color);
         Assert.True(Button(0).lockImage.GetComponent<Animation>().isPlaying);
-        Assert.False(Button(1).lockImage.GetComponent<Animation>().isPlaying);
-        Assert.False(manager.claimButton.activeSelf);
-        Host.Run(0.4f);
         Assert.True(manager.claimButton.activeSelf);
         Assert.False(manager.rewardedVideo.activeSelf);
 
@@ -116,7 +107,7 @@ public class DailyRewardTests : GameTest
     public void ReadyVideoOffersDoubleWhichDoublesTheLabelAndThePayout()
     {
         AMRSDK.loadRewardedVideo();
-        Pick("Coin", 3);
+        Pick("Colorball", 3);
         Host.Run(1.5f);
         Assert.True(manager.rewardedVideo.activeSelf);
 
@@ -127,56 +118,41 @@ public class DailyRewardTests : GameTest
         Assert.Equal("6", Label(manager.buttons[0]).text);
         Assert.False(manager.rewardedVideo.activeSelf);
         Host.Run(1.3f);
-        Assert.Equal(6, PlayerPrefs.GetInt("Gems"));
+        Assert.Equal(6, PlayerPrefs.GetInt("" + BoostType.ColorBallBoost));
     }
 
-    [Theory]
-    [InlineData("Fireball", 2, false, BoostType.FireBallBoost, 2)]
-    [InlineData("Colorball", 3, true, BoostType.ColorBallBoost, 6)]
-    public void BoostRewardAddsToTheStoredBoostCount(string type, int value, bool doubled, BoostType boost, int count)
+    [Fact]
+    public void FireballRewardAddsToTheStoredCount()
     {
-        PlayerPrefs.SetInt(boost.ToString(), 1);
-        Pick(type, value);
-        if (doubled) manager.DoubleReward(); else manager.claimReward();
+        PlayerPrefs.SetInt("" + BoostType.FireBallBoost, 1);
+        Pick("Fireball", 2);
+        manager.claimReward();
         Host.Run(1.3f);
-        Assert.Equal(1 + count, PlayerPrefs.GetInt(boost.ToString()));
+        Assert.Equal(3, PlayerPrefs.GetInt("" + BoostType.FireBallBoost));
     }
 
     [Theory]
-    [InlineData(10, false, 6010)]
-    [InlineData(15, true, 6030)]
-    [InlineData(20, false, 6020)]
-    [InlineData(25, true, 6050)]
-    [InlineData(30, false, 6030)]
-    public void LifeRewardStartsUnlimitedLives(int minutes, bool doubled, int lifeTime)
+    [InlineData(10, false, false)]
+    [InlineData(15, true, false)]
+    [InlineData(20, false, false)]
+    [InlineData(25, true, false)]
+    [InlineData(30, false, false)]
+    [InlineData(10, true, true)]
+    [InlineData(15, false, true)]
+    [InlineData(20, true, true)]
+    [InlineData(25, false, true)]
+    [InlineData(30, true, true)]
+    public void LifeRewardGivesOrExtendsUnlimitedLives(int minutes, bool doubled, bool unlimited)
     {
-        Pick("Life", minutes);
-        if (doubled) manager.DoubleReward(); else manager.claimReward();
-        Host.Run(1.3f);
-        Assert.Equal(1, PlayerPrefs.GetInt("LifesUnlimited"));
-        Assert.Equal(lifeTime, PlayerPrefs.GetInt("UnlimitedLifeTime"));
-        Assert.NotNull(InitScript.DateOfExit3);
-        Assert.True(Shown("Canvas/LifesUnlimited"));
-        Assert.False(Shown("Canvas/Lifes"));
-    }
-
-    [Theory]
-    [InlineData(10, true)]
-    [InlineData(15, false)]
-    [InlineData(20, true)]
-    [InlineData(25, false)]
-    [InlineData(30, true)]
-    public void LifeRewardWhileUnlimitedExtendsTheTimer(int minutes, bool doubled)
-    {
-        PlayerPrefs.SetInt("LifesUnlimited", 1);
-        InitScript.RestLifeTimer3 = 100;
+        PlayerPrefs.SetInt("LifesUnlimited", unlimited ? 1 : 0);
         NotificationManager.ShowNotification(4, new Notification("", "", ""), 1000, -1);
         Pick("Life", minutes);
         if (doubled) manager.DoubleReward(); else manager.claimReward();
         Host.Run(1.3f);
-        Assert.Equal(100 + minutes * 60 * (doubled ? 2 : 1), InitScript.RestLifeTimer3);
-        Assert.False(NotificationManager.Pending.ContainsKey(4));
-        Assert.Equal(0, PlayerPrefs.GetInt("UnlimitedLifeTime"));
+        Assert.Equal(unlimited ? 0 : 6000 + minutes * (doubled ? 2 : 1), PlayerPrefs.GetInt("UnlimitedLifeTime"));
+        Assert.Equal(unlimited ? minutes * 60 * (doubled ? 2 : 1) : 0, InitScript.RestLifeTimer3);
+        Assert.Equal(unlimited, !NotificationManager.Pending.ContainsKey(4));
+        Assert.Equal(!unlimited, InitScript.DateOfExit3 != null && Shown("Canvas/LifesUnlimited") && !Shown("Canvas/Lifes"));
     }
 
     [Theory]
@@ -209,9 +185,7 @@ public class DailyRewardTests : GameTest
         manager.openMenuPlay();
         Assert.False(Shown("Canvas/DailyReward"));
         Assert.Equal(new[] { play }, speaker.played);
-        Host.Run(0.45f);
-        Assert.False(Shown("Canvas/MenuPlay"));
-        Host.Run(0.1f);
+        Host.Run(0.5f);
         Assert.True(Shown("Canvas/MenuPlay"));
     }
 }

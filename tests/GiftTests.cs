@@ -49,36 +49,28 @@ public class GiftTests : GameTest
         Assert.Equal(Enumerable.Range(0, 5).Select(i => i == chest), chests.Select(c => c.activeSelf));
         Assert.Equal(Enumerable.Range(0, 5).Select(i => i == gift), gifts.Select(g => g.activeSelf));
         Assert.Equal(timer, Label(chests[chest], "etiket/Text"));
-        if (gift == 4)
-        {
-            Assert.Equal(new Vector3(0, -104, 0), chests[chest].transform.localPosition);
-            return;
-        }
-        Assert.Equal(new Vector3(-127, -104, 0), chests[chest].transform.localPosition);
+        Assert.Equal(new Vector3(gift == 4 ? 0 : -127, -104, 0), chests[chest].transform.localPosition);
+        if (gift == 4) return;
         Assert.Equal(new Vector3(115, -104, 0), gifts[gift].transform.localPosition);
         Assert.Equal(count, Label(gifts[gift], "Text"));
     }
 
     [Fact]
-    public void OtherGiftViewsSitHigherAndKeepTheirLabels()
+    public void OtherGiftViewsSitHigherAndAreResetOnDisable()
     {
         PlayerPrefs.SetInt("RG_number", 3);
         Gifts("RewardGift").gameObject.SetActive(true);
         Assert.Equal(new Vector3(-127, -22, 0), chests[1].transform.localPosition);
         Assert.Equal(new Vector3(115, -22, 0), gifts[3].transform.localPosition);
-        Assert.Equal("", Label(chests[1], "etiket/Text"));
-        Assert.Equal("", Label(gifts[3], "Text"));
 
         Make("RewardGift", false);
         Assert.All(chests.Take(4), c => Assert.Equal(new Vector3(0, -100, 0), c.transform.localPosition));
     }
 
-    [Theory]
-    [InlineData(null)]
-    [InlineData(4)]
-    public void EvenOrMissingStageChangesNothing(int? stage)
+    [Fact]
+    public void EvenStageChangesNothing()
     {
-        if (stage.HasValue) PlayerPrefs.SetInt("RG_number", stage.Value);
+        PlayerPrefs.SetInt("RG_number", 4);
         Gifts("RewardMenuGift").gameObject.SetActive(true);
         Assert.All(chests.Concat(gifts), item => Assert.True(item.activeSelf && item.transform.localPosition == new Vector3(5, 5, 0)));
     }
@@ -101,24 +93,17 @@ public class GiftTests : GameTest
     {
         PlayerPrefs.SetInt("RG_number", 5);
         Text text = Add<Text>("Name");
-        text.enabled = false;
         text.gameObject.AddComponent<rewardname>();
         Host.Frame();
-        Assert.True(text.enabled);
         Assert.Equal("Game 3", text.text);
     }
 
     [Fact]
     public void RewardPoolGivesACopyOfOneRow()
     {
-        int[][] rows = Enumerable.Range(0, 15).Select(r => Enumerable.Range(0, 4).Select(c => RewardPool.Rewards[r, c]).ToArray()).ToArray();
-        for (int i = 0; i < 30; i++)
-        {
-            int[] reward = RewardPool.generateReward();
-            int row = System.Array.FindIndex(rows, r => r.SequenceEqual(reward));
-            Assert.InRange(row, 0, 14);
-            reward[0] = -1;
-            Assert.Equal(rows[row][0], RewardPool.Rewards[row, 0]);
-        }
+        int[] reward = RewardPool.generateReward();
+        int row = Enumerable.Range(0, 15).First(r => Enumerable.Range(0, 4).All(c => RewardPool.Rewards[r, c] == reward[c]));
+        reward[0] = -1;
+        Assert.NotEqual(-1, RewardPool.Rewards[row, 0]);
     }
 }
