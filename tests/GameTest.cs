@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
     /// <summary>The object at a path such as "Canvas/DailyReward/ClaimGroup/Claim", parents made as needed.</summary>
     protected GameObject Make(string path, bool? active = true)
     {
-        if (!made.TryGetValue(path, out GameObject go))
+        if (!made.TryGetValue(path, out GameObject go) || go == null)
         {
             int slash = path.LastIndexOf('/');
             go = new GameObject(path.Substring(slash + 1));
