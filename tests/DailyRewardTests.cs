@@ -6,20 +6,19 @@ using InitScriptName;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Xunit.Assert;
 
 public class DailyRewardTests : GameTest
 {
     readonly DailyRewardManager manager;
     readonly AudioSource speaker;
-    readonly AudioClip play = new AudioClip();
 
     public DailyRewardTests()
     {
         InitScript.RestLifeTimer3 = 0;
         InitScript.DateOfExit3 = null;
         Add<InitScript>("Init");
-        speaker = Add<AudioSource>("Init");
-        Add<SoundBase>("Init").play = play;
+        speaker = Speaker();
         Make("Canvas/MenuPlay", false);
         Make("Canvas/Lifes");
         Make("Canvas/LifesUnlimited", false);
@@ -63,7 +62,6 @@ public class DailyRewardTests : GameTest
     static Text Label(GameObject button) => button.transform.Find("Reward/Face/Label/Text").GetComponent<Text>();
     static string Shown(GameObject button) => Label(button).text + " " + button.transform.Find("Reward/Face/Icon").GetComponent<Image>().sprite.name;
     DailyRewardButton Button(int i) => manager.buttons[i].GetComponent<DailyRewardButton>();
-    bool Shown(string path) => Make(path, null).activeSelf;
 
     void Pick(string type, int value)
     {
@@ -77,30 +75,30 @@ public class DailyRewardTests : GameTest
     {
         Make("Canvas/DailyReward");
         Button(1).setReward(new Reward("Coin", 3));
-        Assert.Equal("3 Coin", Shown(manager.buttons[1]));
+        Equal("3 Coin", Shown(manager.buttons[1]));
 
         Button(1).OnClick();
         Button(2).OnClick();
-        Assert.True(Button(1).isChosen);
-        Assert.False(Button(2).isChosen);
-        Assert.All(manager.buttons, b => Assert.False(b.transform.GetChild(0).gameObject.activeSelf));
-        Assert.Equal(DateTime.Now.Date, DateTime.ParseExact(PlayerPrefs.GetString("LastRewardTime"), "O", CultureInfo.InvariantCulture).Date);
+        True(Button(1).isChosen);
+        False(Button(2).isChosen);
+        All(manager.buttons, b => False(b.transform.GetChild(0).gameObject.activeSelf));
+        Equal(DateTime.Now.Date, DateTime.ParseExact(PlayerPrefs.GetString("LastRewardTime"), "O", CultureInfo.InvariantCulture).Date);
 
         Host.Run(1.5f);
-        Assert.Equal(new Color(1f, 1f, 1f, 0.5f), Label(manager.buttons[0]).color);
-        Assert.True(Button(0).lockImage.GetComponent<Animation>().isPlaying);
-        Assert.True(manager.claimButton.activeSelf);
-        Assert.False(manager.rewardedVideo.activeSelf);
+        Equal(new Color(1f, 1f, 1f, 0.5f), Label(manager.buttons[0]).color);
+        True(Button(0).lockImage.GetComponent<Animation>().isPlaying);
+        True(manager.claimButton.activeSelf);
+        False(manager.rewardedVideo.activeSelf);
 
         manager.claimReward();
-        Assert.False(manager.claimButton.activeSelf);
-        Assert.True(Shown("Canvas/DailyReward/ComeAgain") && Shown("Canvas/DailyReward/Continue"));
+        False(manager.claimButton.activeSelf);
+        True(Shown("Canvas/DailyReward/ComeAgain") && Shown("Canvas/DailyReward/Continue"));
         Host.Run(1.1f);
-        Assert.Equal(0, PlayerPrefs.GetInt("Gems"));
+        Equal(0, PlayerPrefs.GetInt("Gems"));
         Host.Run(0.2f);
-        Assert.Equal(3, PlayerPrefs.GetInt("Gems"));
-        Assert.Equal(new[] { play }, speaker.played);
-        Assert.All(manager.buttons, b => Assert.True(b.transform.GetChild(4).gameObject.activeSelf));
+        Equal(3, PlayerPrefs.GetInt("Gems"));
+        Equal(new[] { SoundBase.Instance.play }, speaker.played);
+        All(manager.buttons, b => True(b.transform.GetChild(4).gameObject.activeSelf));
     }
 
     [Fact]
@@ -109,16 +107,16 @@ public class DailyRewardTests : GameTest
         AMRSDK.loadRewardedVideo();
         Pick("Colorball", 3);
         Host.Run(1.5f);
-        Assert.True(manager.rewardedVideo.activeSelf);
+        True(manager.rewardedVideo.activeSelf);
 
         manager.WatchDoubleVideo();
-        Assert.Equal(8, PlayerPrefs.GetInt("RewardedVideoAwards"));
-        Assert.False(AMRSDK.isRewardedVideoReady());
+        Equal(8, PlayerPrefs.GetInt("RewardedVideoAwards"));
+        False(AMRSDK.isRewardedVideoReady());
         manager.DoubleReward();
-        Assert.Equal("6", Label(manager.buttons[0]).text);
-        Assert.False(manager.rewardedVideo.activeSelf);
+        Equal("6", Label(manager.buttons[0]).text);
+        False(manager.rewardedVideo.activeSelf);
         Host.Run(1.3f);
-        Assert.Equal(6, PlayerPrefs.GetInt("" + BoostType.ColorBallBoost));
+        Equal(6, PlayerPrefs.GetInt("" + BoostType.ColorBallBoost));
     }
 
     [Fact]
@@ -128,7 +126,7 @@ public class DailyRewardTests : GameTest
         Pick("Fireball", 2);
         manager.claimReward();
         Host.Run(1.3f);
-        Assert.Equal(3, PlayerPrefs.GetInt("" + BoostType.FireBallBoost));
+        Equal(3, PlayerPrefs.GetInt("" + BoostType.FireBallBoost));
     }
 
     [Theory]
@@ -149,10 +147,10 @@ public class DailyRewardTests : GameTest
         Pick("Life", minutes);
         if (doubled) manager.DoubleReward(); else manager.claimReward();
         Host.Run(1.3f);
-        Assert.Equal(unlimited ? 0 : 6000 + minutes * (doubled ? 2 : 1), PlayerPrefs.GetInt("UnlimitedLifeTime"));
-        Assert.Equal(unlimited ? minutes * 60 * (doubled ? 2 : 1) : 0, InitScript.RestLifeTimer3);
-        Assert.Equal(unlimited, !NotificationManager.Pending.ContainsKey(4));
-        Assert.Equal(!unlimited, InitScript.DateOfExit3 != null && Shown("Canvas/LifesUnlimited") && !Shown("Canvas/Lifes"));
+        Equal(unlimited ? 0 : 6000 + minutes * (doubled ? 2 : 1), PlayerPrefs.GetInt("UnlimitedLifeTime"));
+        Equal(unlimited ? minutes * 60 * (doubled ? 2 : 1) : 0, InitScript.RestLifeTimer3);
+        Equal(unlimited, !NotificationManager.Pending.ContainsKey(4));
+        Equal(!unlimited, InitScript.DateOfExit3 != null && Shown("Canvas/LifesUnlimited") && !Shown("Canvas/Lifes"));
     }
 
     [Theory]
@@ -163,7 +161,7 @@ public class DailyRewardTests : GameTest
     {
         if (pickedDaysAgo.HasValue)
             PlayerPrefs.SetString("LastRewardTime", DateTime.Now.AddDays(pickedDaysAgo.Value).ToString("O"));
-        Assert.Equal(available, manager.isDailyRewardAvailable());
+        Equal(available, manager.isDailyRewardAvailable());
     }
 
     [Fact]
@@ -174,7 +172,7 @@ public class DailyRewardTests : GameTest
         {
             Make("Canvas/DailyReward", false);
             Make("Canvas/DailyReward");
-            Assert.Equal(5, manager.buttons.Select(Shown).Distinct().Count());
+            Equal(5, manager.buttons.Select(Shown).Distinct().Count());
         }
     }
 
@@ -183,9 +181,9 @@ public class DailyRewardTests : GameTest
     {
         Make("Canvas/DailyReward");
         manager.openMenuPlay();
-        Assert.False(Shown("Canvas/DailyReward"));
-        Assert.Equal(new[] { play }, speaker.played);
+        False(Shown("Canvas/DailyReward"));
+        Equal(new[] { SoundBase.Instance.play }, speaker.played);
         Host.Run(0.5f);
-        Assert.True(Shown("Canvas/MenuPlay"));
+        True(Shown("Canvas/MenuPlay"));
     }
 }

@@ -35,6 +35,19 @@ public abstract class GameTest : IDisposable
 
     protected T Add<T>(string path, bool? active = true) where T : Component => Make(path, active).AddComponent<T>();
 
+    protected bool Shown(string path) => Make(path, null).activeSelf;
+
+    /// <summary>The game's SoundBase with its clips, and the AudioSource it plays through.</summary>
+    protected AudioSource Speaker()
+    {
+        SoundBase sound = Add<SoundBase>("Sound");
+        sound.play = new AudioClip();
+        sound.button = new AudioClip();
+        sound.starWin = new AudioClip();
+        sound.dynamiteAlight = new AudioClip();
+        return sound.gameObject.AddComponent<AudioSource>();
+    }
+
     public virtual void Dispose()
     {
         Assert.Empty(Host.Exceptions);

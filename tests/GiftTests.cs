@@ -3,6 +3,7 @@ using Lean;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Xunit.Assert;
 
 public class GiftTests : GameTest
 {
@@ -46,13 +47,13 @@ public class GiftTests : GameTest
         PlayerPrefs.SetInt("RG_number", stage);
         Gifts("RewardMenuGift").gameObject.SetActive(true);
 
-        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == chest), chests.Select(c => c.activeSelf));
-        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == gift), gifts.Select(g => g.activeSelf));
-        Assert.Equal(timer, Label(chests[chest], "etiket/Text"));
-        Assert.Equal(new Vector3(gift == 4 ? 0 : -127, -104, 0), chests[chest].transform.localPosition);
+        Equal(Enumerable.Range(0, 5).Select(i => i == chest), chests.Select(c => c.activeSelf));
+        Equal(Enumerable.Range(0, 5).Select(i => i == gift), gifts.Select(g => g.activeSelf));
+        Equal(timer, Label(chests[chest], "etiket/Text"));
+        Equal(new Vector3(gift == 4 ? 0 : -127, -104, 0), chests[chest].transform.localPosition);
         if (gift == 4) return;
-        Assert.Equal(new Vector3(115, -104, 0), gifts[gift].transform.localPosition);
-        Assert.Equal(count, Label(gifts[gift], "Text"));
+        Equal(new Vector3(115, -104, 0), gifts[gift].transform.localPosition);
+        Equal(count, Label(gifts[gift], "Text"));
     }
 
     [Fact]
@@ -60,11 +61,11 @@ public class GiftTests : GameTest
     {
         PlayerPrefs.SetInt("RG_number", 3);
         Gifts("RewardGift").gameObject.SetActive(true);
-        Assert.Equal(new Vector3(-127, -22, 0), chests[1].transform.localPosition);
-        Assert.Equal(new Vector3(115, -22, 0), gifts[3].transform.localPosition);
+        Equal(new Vector3(-127, -22, 0), chests[1].transform.localPosition);
+        Equal(new Vector3(115, -22, 0), gifts[3].transform.localPosition);
 
         Make("RewardGift", false);
-        Assert.All(chests.Take(4), c => Assert.Equal(new Vector3(0, -100, 0), c.transform.localPosition));
+        All(chests.Take(4), c => Equal(new Vector3(0, -100, 0), c.transform.localPosition));
     }
 
     [Fact]
@@ -72,7 +73,7 @@ public class GiftTests : GameTest
     {
         PlayerPrefs.SetInt("RG_number", 4);
         Gifts("RewardMenuGift").gameObject.SetActive(true);
-        Assert.All(chests.Concat(gifts), item => Assert.True(item.activeSelf && item.transform.localPosition == new Vector3(5, 5, 0)));
+        All(chests.Concat(gifts), item => True(item.activeSelf && item.transform.localPosition == new Vector3(5, 5, 0)));
     }
 
     [Fact]
@@ -82,10 +83,10 @@ public class GiftTests : GameTest
         bar.barCount = Enumerable.Range(0, 5).Select(i => Make("Bar/Segment" + i, false)).ToArray();
         PlayerPrefs.SetInt("countDaily", 3);
         Host.Frame();
-        Assert.Equal(new[] { true, true, true, false, false }, bar.barCount.Select(s => s.activeSelf));
+        Equal(new[] { true, true, true, false, false }, bar.barCount.Select(s => s.activeSelf));
         PlayerPrefs.SetInt("countDaily", 6);
         Host.Frame();
-        Assert.Equal(0, PlayerPrefs.GetInt("countDaily"));
+        Equal(0, PlayerPrefs.GetInt("countDaily"));
     }
 
     [Fact]
@@ -95,7 +96,7 @@ public class GiftTests : GameTest
         Text text = Add<Text>("Name");
         text.gameObject.AddComponent<rewardname>();
         Host.Frame();
-        Assert.Equal("Game 3", text.text);
+        Equal("Game 3", text.text);
     }
 
     [Fact]
@@ -104,6 +105,6 @@ public class GiftTests : GameTest
         int[] reward = RewardPool.generateReward();
         int row = Enumerable.Range(0, 15).First(r => Enumerable.Range(0, 4).All(c => RewardPool.Rewards[r, c] == reward[c]));
         reward[0] = -1;
-        Assert.NotEqual(-1, RewardPool.Rewards[row, 0]);
+        NotEqual(-1, RewardPool.Rewards[row, 0]);
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using Facebook.Unity;
 using UnityEngine;
 using Xunit;
+using static Xunit.Assert;
 
 public class MapTests : GameTest
 {
@@ -30,12 +31,12 @@ public class MapTests : GameTest
         Add<MenuLogScreen>("Menu");
         Make("Canvas/Login");
         Host.Frame();
-        Assert.Equal(new[] { 0, 0, 1, 0 }, new[] { "MenuPlayOpen", "RewadLevels", "openMenuPlay", "FirstDailyReward" }.Select(PlayerPrefs.GetInt));
-        Assert.NotNull(GameObject.Find("AvatarManager(Clone)"));
+        Equal(new[] { 0, 0, 1, 0 }, new[] { "MenuPlayOpen", "RewadLevels", "openMenuPlay", "FirstDailyReward" }.Select(PlayerPrefs.GetInt));
+        NotNull(GameObject.Find("AvatarManager(Clone)"));
         Host.Run(0.95f);
-        Assert.True(Make("Canvas/Login", null).activeSelf);
+        True(Make("Canvas/Login", null).activeSelf);
         Host.Run(0.1f);
-        Assert.Equal(!signedIn, Make("Canvas/Login", null).activeSelf);
+        Equal(!signedIn, Make("Canvas/Login", null).activeSelf);
     }
 
     [Theory]
@@ -52,9 +53,9 @@ public class MapTests : GameTest
         Make("Canvas/NewBoost", false);
         Add<MapScreen>("Map");
         Host.Frame();
-        Assert.Equal(0, PlayerPrefs.GetInt("RewadLevels"));
-        Assert.Equal(music, GameObject.Find("Music(Clone)").GetComponent<AudioSource>().volume);
-        Assert.Equal(openMenuPlay == 1, Make("Canvas/NewBoost", null).activeSelf);
+        Equal(0, PlayerPrefs.GetInt("RewadLevels"));
+        Equal(music, GameObject.Find("Music(Clone)").GetComponent<AudioSource>().volume);
+        Equal(openMenuPlay == 1, Make("Canvas/NewBoost", null).activeSelf);
     }
 
     [Theory]
@@ -78,16 +79,16 @@ public class MapTests : GameTest
         Make("Character1");
 
         Host.Frame();
-        Assert.Equal(new Vector3(2, 1, 0), icon.transform.position);
+        Equal(new Vector3(2, 1, 0), icon.transform.position);
         Host.Run(0.2f + wait);
-        Assert.False(Make("Canvas/Target", null).activeSelf);
-        Assert.Equal(new Vector3(5, 1, -10), camera.transform.position);
-        Assert.Equal(new Vector3(2, 1, 0), icon.transform.position);
+        False(Make("Canvas/Target", null).activeSelf);
+        Equal(new Vector3(5, 1, -10), camera.transform.position);
+        Equal(new Vector3(2, 1, 0), icon.transform.position);
         Host.Run(2f);
-        Assert.Equal(4, icon.transform.position.x, 1);
+        Equal(4, icon.transform.position.x, 1);
         Host.Run(2f);
-        Assert.Equal(new Vector3(5, 1, 0), icon.transform.position);
-        Assert.Equal(new[] { crown == 2, false, false }, icon.Crowns.Select(c => c.activeSelf));
+        Equal(new Vector3(5, 1, 0), icon.transform.position);
+        Equal(new[] { crown == 2, false, false }, icon.Crowns.Select(c => c.activeSelf));
     }
 
     [Fact]
@@ -100,12 +101,12 @@ public class MapTests : GameTest
         RewardIconMove icon = Add<RewardIconMove>("Icon");
         Host.Frame();
         Host.Run(1f);
-        Assert.Equal(1, icon.transform.position.x, 1);
+        Equal(1, icon.transform.position.x, 1);
         Host.Run(1.95f);
-        Assert.False(Make("Canvas/MenuPlay", null).activeSelf);
+        False(Make("Canvas/MenuPlay", null).activeSelf);
         Host.Run(0.1f);
-        Assert.True(Make("Canvas/MenuPlay", null).activeSelf);
-        Assert.Equal(10, PlayerPrefs.GetInt("OpenLevel_reward"));
+        True(Make("Canvas/MenuPlay", null).activeSelf);
+        Equal(10, PlayerPrefs.GetInt("OpenLevel_reward"));
     }
 
     [Fact]
@@ -115,9 +116,9 @@ public class MapTests : GameTest
         RewardIconMove icon = Add<RewardIconMove>("Icon");
         icon.transform.position = new Vector3(7, 7, 0);
         Host.Run(1.05f);
-        Assert.True(Make("Canvas/MenuPlay", null).activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("OpenLevel_reward"));
-        Assert.Equal(new Vector3(7, 7, 0), icon.transform.position);
+        True(Make("Canvas/MenuPlay", null).activeSelf);
+        Equal(1, PlayerPrefs.GetInt("OpenLevel_reward"));
+        Equal(new Vector3(7, 7, 0), icon.transform.position);
     }
 
     [Fact]
@@ -130,11 +131,11 @@ public class MapTests : GameTest
         Make("Canvas/RewardMenuGift", false);
         RewardIconMove icon = Add<RewardIconMove>("Icon");
         Host.Frame();
-        Assert.Equal(new Vector3(4, 1, 0), icon.transform.position);
-        Assert.True(Make("Canvas/RewardMenuGift", null).activeSelf);
+        Equal(new Vector3(4, 1, 0), icon.transform.position);
+        True(Make("Canvas/RewardMenuGift", null).activeSelf);
         Make("Canvas/RewardMenuGift", false);
         Host.Run(2f);
-        Assert.False(Make("Canvas/RewardMenuGift", null).activeSelf || Make("Canvas/MenuPlay", null).activeSelf);
+        False(Make("Canvas/RewardMenuGift", null).activeSelf || Make("Canvas/MenuPlay", null).activeSelf);
     }
 
     [Fact]
@@ -151,9 +152,9 @@ public class MapTests : GameTest
         foreach (string name in new[] { "Number", "NumberShadow", "NumberCross", "NumberShadowCross" })
         {
             GameObject number = Make("LevelsMap/Levels/Level12/" + name, null);
-            Assert.Equal(name.EndsWith("Cross") ? "2" : "12", number.GetComponent<TextMesh>().text);
-            Assert.Equal("Default", number.GetComponent<Renderer>().sortingLayerName);
-            Assert.Equal(2, number.GetComponent<Renderer>().sortingOrder);
+            Equal(name.EndsWith("Cross") ? "2" : "12", number.GetComponent<TextMesh>().text);
+            Equal("Default", number.GetComponent<Renderer>().sortingLayerName);
+            Equal(2, number.GetComponent<Renderer>().sortingOrder);
         }
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Xunit.Assert;
 
 public class SceneTests : GameTest
 {
@@ -19,9 +20,9 @@ public class SceneTests : GameTest
         Make("Loading/Spinner", false);
         Add<LoadingScreen>("Loading");
         Host.Frame();
-        Assert.True(Make("Loading/Spinner", null).activeSelf);
+        True(Make("Loading/Spinner", null).activeSelf);
         Host.Run(1f);
-        Assert.False(Make("Loading", null).activeSelf);
+        False(Make("Loading", null).activeSelf);
     }
 
     [Fact]
@@ -34,17 +35,17 @@ public class SceneTests : GameTest
         Host.Frame();
         UniversalCarrier carrier = Add<UniversalCarrier>("Carrier");
         Add<UniversalCarrier>("Copy");
-        Assert.Null(GameObject.Find("Copy"));
+        Null(GameObject.Find("Copy"));
         carrier.currentSceneName = "map";
         carrier.loadingSceneName = "game";
-        Assert.True(LoadingScreen().GetBool("isOpen"));
+        True(LoadingScreen().GetBool("isOpen"));
 
         SceneManager.LoadScene("game");
         Host.Frame();
-        Assert.Same(carrier, UniversalCarrier.instance);
-        Assert.True(closing.GetBool("isClose") && !closing.GetBool("isOpen"));
+        Same(carrier, UniversalCarrier.instance);
+        True(closing.GetBool("isClose") && !closing.GetBool("isOpen"));
         Host.Run(1f);
-        Assert.False(closing.gameObject.activeSelf);
+        False(closing.gameObject.activeSelf);
     }
 
     [Fact]
@@ -58,12 +59,12 @@ public class SceneTests : GameTest
         Host.Frame();
         screen.gameObject.SetActive(false);
         screen.gameObject.SetActive(true);
-        Assert.True(screen.GetBool("isOpen") && carrier.isReplay);
+        True(screen.GetBool("isOpen") && carrier.isReplay);
 
         SceneManager.LoadScene("game");
         Host.Frame();
-        Assert.True(screen.GetBool("isClose") && !screen.GetBool("isOpen"));
-        Assert.False(carrier.isReplay);
+        True(screen.GetBool("isClose") && !screen.GetBool("isOpen"));
+        False(carrier.isReplay);
     }
 
     [Theory]
@@ -78,8 +79,8 @@ public class SceneTests : GameTest
         carrier.isReplay = true;
         SceneManager.LoadScene(scene);
         Host.Frame();
-        Assert.Equal(shown, Make("Canvas/LoadingAnim", null).activeSelf);
-        Assert.False(carrier.isReplay);
+        Equal(shown, Make("Canvas/LoadingAnim", null).activeSelf);
+        False(carrier.isReplay);
     }
 
     [Fact]
@@ -92,10 +93,10 @@ public class SceneTests : GameTest
         animation.gameObject.AddComponent<SequencePlayer>();
         Host.Click(400, 73);
         Host.Frame();
-        Assert.False(animation.isPlaying);
+        False(animation.isPlaying);
         Host.Click(540, 73);
         Host.Frame();
-        Assert.True(animation.isPlaying);
+        True(animation.isPlaying);
     }
 
     [Fact]
@@ -109,6 +110,6 @@ public class SceneTests : GameTest
         Host.Click(540, 73);
         Host.Frame();
         Host.Frame();
-        Assert.Equal("menu", SceneManager.GetActiveScene().name);
+        Equal("menu", SceneManager.GetActiveScene().name);
     }
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Xunit.Assert;
 
 public class ShopTests : GameTest
 {
@@ -50,8 +51,8 @@ public class ShopTests : GameTest
         shop.GetField("removeAdsButton").SetValue(prices, Make("Shop/RemoveAdsButton"));
         panel.SetActive(true);
 
-        Assert.Equal(ids.Split(' ').Select(id => "$" + id), Read(texts));
-        Assert.False(Make("Shop/RemoveAds", null).activeSelf || Make("Shop/RemoveAdsButton", null).activeSelf);
+        Equal(ids.Split(' ').Select(id => "$" + id), Read(texts));
+        False(Make("Shop/RemoveAds", null).activeSelf || Make("Shop/RemoveAdsButton", null).activeSelf);
     }
 
     [Fact]
@@ -61,12 +62,12 @@ public class ShopTests : GameTest
         remove.PriceText = Add<Text>("Remove/Price");
         remove.PriceText.text = "editor";
         Make("Remove");
-        Assert.Equal("editor", remove.PriceText.text);
+        Equal("editor", remove.PriceText.text);
 
         StartStore();
         Make("Remove", false);
         Make("Remove");
-        Assert.Equal("$501_removeads", remove.PriceText.text);
+        Equal("$501_removeads", remove.PriceText.text);
     }
 
     [Theory]
@@ -92,15 +93,15 @@ public class ShopTests : GameTest
         exclusive.Boosters = new[] { Make("Exclusive/Booster") };
         foreach (string panel in new[] { "Banners", "Starter", "Special", "Exclusive" }) Make(panel);
 
-        Assert.Equal(new[] { "$0.99", "$2.99", "$6.99", "$14.99", "$0.39" }, Read(banners.PriceText));
-        Assert.Equal(new[] { "1.98USD", "4.98USD", "9.99USD", "19.99USD", ".98USD" }, Read(banners.DiscountPriceText));
-        Assert.Equal(bannerBoosters, banners.Boosters[0].activeSelf);
-        Assert.All(new[] { starter.Boosters[0], special.Boosters[0], exclusive.Boosters[0] }, b => Assert.Equal(offerBoosters, b.activeSelf));
-        Assert.Equal("", starter.PriceText[0].text);
+        Equal(new[] { "$0.99", "$2.99", "$6.99", "$14.99", "$0.39" }, Read(banners.PriceText));
+        Equal(new[] { "1.98USD", "4.98USD", "9.99USD", "19.99USD", ".98USD" }, Read(banners.DiscountPriceText));
+        Equal(bannerBoosters, banners.Boosters[0].activeSelf);
+        All(new[] { starter.Boosters[0], special.Boosters[0], exclusive.Boosters[0] }, b => Equal(offerBoosters, b.activeSelf));
+        Equal("", starter.PriceText[0].text);
         Host.Run(0.2f);
-        Assert.Equal(new[] { "$1.99", "3.98USD" }, Read(starter.PriceText));
-        Assert.Equal(new[] { "$6.99", "9.99USD" }, Read(special.PriceText));
-        Assert.Equal(new[] { "$4.99", "9.98USD" }, Read(exclusive.PriceText));
+        Equal(new[] { "$1.99", "3.98USD" }, Read(starter.PriceText));
+        Equal(new[] { "$6.99", "9.99USD" }, Read(special.PriceText));
+        Equal(new[] { "$4.99", "9.98USD" }, Read(exclusive.PriceText));
     }
 
     ShopConditions Shop()
@@ -129,11 +130,11 @@ public class ShopTests : GameTest
         PlayerPrefs.SetInt("buyer", buyer);
         ShopConditions shop = Shop();
         Make("Canvas/GemsShop");
-        Assert.False(shop.RestoreButton.activeSelf);
-        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == buyer), shop.Shops.Select(s => s.activeSelf));
-        Assert.Equal(Enumerable.Range(0, 5).Select(i => i == buyer), shop.Banners.Select(b => b.activeSelf));
+        False(shop.RestoreButton.activeSelf);
+        Equal(Enumerable.Range(0, 5).Select(i => i == buyer), shop.Shops.Select(s => s.activeSelf));
+        Equal(Enumerable.Range(0, 5).Select(i => i == buyer), shop.Banners.Select(b => b.activeSelf));
         Make("Canvas/GemsShop", false);
-        Assert.All(shop.Shops.Concat(shop.Banners), s => Assert.False(s.activeSelf));
+        All(shop.Shops.Concat(shop.Banners), s => False(s.activeSelf));
     }
 
     [Theory]
@@ -147,13 +148,13 @@ public class ShopTests : GameTest
         PlayerPrefs.SetInt("RewadLevels", rewardLevels);
         ShopConditions shop = Shop();
         Make("Canvas/GemsShop");
-        Assert.Equal(unlimited == 0, shop.LifesGemsShop.activeSelf);
-        Assert.Equal(unlimited == 1, shop.LifesGemsShopUnlimited.activeSelf);
-        Assert.Equal(unlimited == 0, shop.LifesUnlimited.activeSelf);
-        Assert.Equal(unlimited == 1, shop.LifesTimer.activeSelf);
+        Equal(unlimited == 0, shop.LifesGemsShop.activeSelf);
+        Equal(unlimited == 1, shop.LifesGemsShopUnlimited.activeSelf);
+        Equal(unlimited == 0, shop.LifesUnlimited.activeSelf);
+        Equal(unlimited == 1, shop.LifesTimer.activeSelf);
         Make("Canvas/GemsShop", false);
-        Assert.Equal(unlimited == 0 || rewardLevels == 0, shop.LifesUnlimited.activeSelf);
-        Assert.Equal(unlimited == 1 || rewardLevels == 0, shop.LifesTimer.activeSelf);
+        Equal(unlimited == 0 || rewardLevels == 0, shop.LifesUnlimited.activeSelf);
+        Equal(unlimited == 1 || rewardLevels == 0, shop.LifesTimer.activeSelf);
     }
 
     [Fact]
@@ -162,14 +163,14 @@ public class ShopTests : GameTest
         Shop();
         Make("Canvas/GemsShop");
         GameObject button = Make("Canvas/GemsShop/Image/RewardedAds", null);
-        Assert.False(button.activeSelf);
+        False(button.activeSelf);
         Make("Canvas/GemsShop", false);
         AMRSDK.loadRewardedVideo();
         Make("Canvas/GemsShop");
-        Assert.True(button.activeSelf);
+        True(button.activeSelf);
         ShopConditions.Instance.ShowRewarded();
-        Assert.False(button.activeSelf || AMRSDK.isRewardedVideoReady());
-        Assert.Equal(2, PlayerPrefs.GetInt("RewardedVideoAwards"));
+        False(button.activeSelf || AMRSDK.isRewardedVideoReady());
+        Equal(2, PlayerPrefs.GetInt("RewardedVideoAwards"));
     }
 
     [Theory]
@@ -183,7 +184,7 @@ public class ShopTests : GameTest
         purchase.StatusTextObject = Enumerable.Range(0, 3).Select(i => Make("Status/Text" + i)).ToArray();
         purchase.ContinueButton = Make("Status/Continue");
         purchase.OpenPurchaseStatus(status);
-        Assert.Equal(shown, string.Concat(purchase.StatusTextObject.Select(t => t.activeSelf ? 1 : 0)));
-        Assert.Equal(continues, purchase.ContinueButton.activeSelf);
+        Equal(shown, string.Concat(purchase.StatusTextObject.Select(t => t.activeSelf ? 1 : 0)));
+        Equal(continues, purchase.ContinueButton.activeSelf);
     }
 }

@@ -3,6 +3,7 @@ using System.Reflection;
 using Soomla.Traceback;
 using Soomla.Traceback.Integrations;
 using Xunit;
+using static Xunit.Assert;
 
 public class TracebackIntegrationTests
 {
@@ -15,14 +16,14 @@ public class TracebackIntegrationTests
         PropertyInfo instance = type.GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static);
         var integration = (NativeTracebackIntegration)instance.GetValue(null);
 
-        Assert.Same(integration, instance.GetValue(null));
-        Assert.Equal(name, integration.GetIntegrationName());
-        Assert.Equal(displayName, integration.GetIntegrationDisplayName());
-        Assert.Equal(version, integration.GetIntegrationVersion());
-        Assert.Equal(new[] {
+        Same(integration, instance.GetValue(null));
+        Equal(name, integration.GetIntegrationName());
+        Equal(displayName, integration.GetIntegrationDisplayName());
+        Equal(version, integration.GetIntegrationVersion());
+        Equal(new[] {
             "Plugins/iOS/SoomlaTraceback/lib" + displayName + "TracebackIntegration.a",
             "Plugins/Android/SoomlaTraceback/libs/" + displayName + "TracebackIntegration.jar" }, integration.GetDependencies());
-        Assert.Equal("", integration.GetiOSClassName());
-        Assert.Equal("", integration.GetAndroidClassName());
+        Equal("", integration.GetiOSClassName());
+        Equal("", integration.GetAndroidClassName());
     }
 }
