@@ -23,7 +23,6 @@ public class BoosterTests : GameTest
         Add<InitScript>("Game");
     }
 
-    // Balls at x 0, 1, 2… under -Meshes/Balls, and the tutorial and bomb prefabs numbered 1 to 3.
     RewardedBoost Balls(params (float y, string tag)[] balls)
     {
         Make("Canvas/PreTutorial/Dynamite/RewardVideo");
@@ -132,17 +131,17 @@ public class BoosterTests : GameTest
     [InlineData(2, "ExtraSwitchBallsBoost", true)]
     public void TutorialGrantsItsBoosterWhenClosedOrAfterSixSeconds(int step, string booster, bool timedOut)
     {
-        const string boosters = "Canvas/MenuPlay/Image/Boosters/";
+        string path = "Canvas/MenuPlay/Image/Boosters/" + booster;
         PlayerPrefs.SetInt("BoostTutorial", step);
-        foreach (string name in new[] { "AimBoost", "ExtraSwitchBallsBoost" })
-        {
-            BoostIcon icon = Add<BoostIcon>(boosters + name, false);
-            icon.checkaim = icon.checkswitch = Make(boosters + name + "/Check", false);
-            icon.selectedAim = icon.selectedSwap = Make(boosters + name + "/Selected", false);
-            Add<Animator>(boosters + name, null).enabled = false;
-            Add<Button>(boosters + name, null).enabled = name == "AimBoost" && step == 0;
-        }
-        Add<Button>("Canvas/MenuPlay/Image/Next").enabled = false;
+        BoostIcon icon = Add<BoostIcon>(path, false);
+        icon.checkaim = icon.checkswitch = Make(path + "/Check", false);
+        icon.selectedAim = icon.selectedSwap = Make(path + "/Selected", false);
+        Animator animator = Add<Animator>(path, null);
+        animator.enabled = false;
+        Button own = Add<Button>(path, null), aim = step == 0 ? own : Add<Button>("Canvas/MenuPlay/Image/Boosters/AimBoost");
+        own.enabled = aim.enabled = step == 0;
+        Button next = Add<Button>("Canvas/MenuPlay/Image/Next");
+        next.enabled = false;
         BoostTutorial tutorial = Add<BoostTutorial>("Tutorial", false);
         tutorial.AimTuto = Make("Tutorial/AimBoost", false);
         tutorial.ExtraSwitchTuto = Make("Tutorial/ExtraSwitchBoost", false);
@@ -153,13 +152,9 @@ public class BoosterTests : GameTest
         True(tutorial.gameObject.activeSelf);
         if (timedOut) Host.Run(0.2f); else tutorial.TutorialClose();
 
-        Transform granted = Make(boosters + booster, null).transform;
-        True(granted.gameObject.activeSelf && granted.GetComponent<Animator>().enabled);
-        True(granted.Find("Check").gameObject.activeSelf && granted.Find("Selected").gameObject.activeSelf);
-        Equal(step == 2, Make(boosters + "AimBoost", null).GetComponent<Button>().enabled);
-        Equal(step == 2, granted.GetComponent<Button>().enabled);
-        True(Make("Canvas/MenuPlay/Image/Next", null).GetComponent<Button>().enabled);
-        False(tutorial.gameObject.activeSelf);
+        True(icon.gameObject.activeSelf && animator.enabled && icon.checkaim.activeSelf && icon.selectedAim.activeSelf);
+        Equal((step == 2, step == 2), (aim.enabled, own.enabled));
+        True(next.enabled && !tutorial.gameObject.activeSelf);
         Equal((step == 0, step == 2), (BoostVariables.AimBoost, BoostVariables.ExtraSwitchBallsBoost));
     }
 

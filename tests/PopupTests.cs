@@ -88,14 +88,13 @@ public class PopupTests : GameTest
     [Fact]
     public void GameOverFollowsUnlimitedLivesEachFrame()
     {
-        Make("Canvas/MenuGameOver/Lifes", false);
-        Make("Canvas/MenuGameOver/LifesUnlimited");
+        GameObject lifes = Make("Canvas/MenuGameOver/Lifes", false), unlimited = Make("Canvas/MenuGameOver/LifesUnlimited");
         menugameover menu = Add<menugameover>("Canvas/MenuGameOver");
         menu.UnlimitedTimer = Add<Text>("Timer");
-        False(Shown("Canvas/MenuGameOver/LifesUnlimited"));
+        True(lifes.activeSelf && !unlimited.activeSelf);
         PlayerPrefs.SetInt("LifesUnlimited", 1);
         Host.Frame();
-        True(!Shown("Canvas/MenuGameOver/Lifes") && Shown("Canvas/MenuGameOver/LifesUnlimited"));
+        True(!lifes.activeSelf && unlimited.activeSelf);
         Equal("29:59", menu.UnlimitedTimer.text);
     }
 
