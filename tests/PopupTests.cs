@@ -137,19 +137,21 @@ public class PopupTests : GameTest
         Equal(6, PlayerPrefs.GetInt("RewardedVideoAwards"));
     }
 
-    [Theory]
-    [InlineData(RuntimePlatform.Android, NetworkReachability.NotReachable, "There is no internet connection.")]
-    [InlineData(RuntimePlatform.Android, NetworkReachability.ReachableViaLocalAreaNetwork, "Video is not ready.")]
-    [InlineData(RuntimePlatform.IPhonePlayer, NetworkReachability.NotReachable, "")]
-    public void LivePopupWithoutVideoHidesItAndToastsWhyOnAndroid(RuntimePlatform platform, NetworkReachability network, string toast)
+    [Fact]
+    public void LivePopupWithoutVideoHidesItAndToastsWhyOnAndroid()
     {
-        Application.platform = platform;
-        Application.internetReachability = network;
         LiveRewarded live = LiveShop();
         Make("Live");
         False(live.videoObject.activeSelf);
+        Text toast = GameObject.Find("ToastMessage").GetComponent<Text>();
         live.ShowRewarded();
-        Equal(toast, GameObject.Find("ToastMessage").GetComponent<Text>().text);
+        Equal("", toast.text);
+        Application.platform = RuntimePlatform.Android;
+        live.ShowRewarded();
+        Equal("Video is not ready.", toast.text);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        live.ShowRewarded();
+        Equal("There is no internet connection.", toast.text);
         True(live.gameObject.activeSelf);
     }
 
