@@ -41,6 +41,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        // Replaced, not changed, on each set, so an instantiated copy never shares its prefab's values.
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => bools = new Dictionary<string, bool>(bools) { [name] = value };

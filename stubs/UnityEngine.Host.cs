@@ -213,10 +213,11 @@ namespace UnityEngine
         internal static MethodInfo Method(Type type, string name)
         {
             if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
-            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
-            if (!typeof(MonoBehaviour).IsAssignableFrom(type)) found = null;
+            // Only scripts get messages; the engine's own components have none.
+            if (typeof(MonoBehaviour).IsAssignableFrom(type))
+                for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
             methods[(type, name)] = found;
             return found;
         }
