@@ -126,9 +126,7 @@ namespace UnityEngine
                 Activate();
                 return;
             }
-            foreach (GameObject go in Hierarchy())
-                foreach (Component c in go.components.ToArray())
-                    if (c is Behaviour b) b.Disable();
+            DisableBehaviours();
             Host.coroutines.RemoveAll(co => !co.owner.gameObject.activeInHierarchy);
         }
 
@@ -138,6 +136,13 @@ namespace UnityEngine
             foreach (GameObject go in Hierarchy())
                 foreach (Component c in go.components.ToArray())
                     c.Wake();
+        }
+
+        void DisableBehaviours()
+        {
+            foreach (GameObject go in Hierarchy())
+                foreach (Component c in go.components.ToArray())
+                    if (c is Behaviour b) b.Disable();
         }
 
         internal IEnumerable<GameObject> Hierarchy()
@@ -209,9 +214,7 @@ namespace UnityEngine
         internal void DestroyNow()
         {
             if (destroyed) return;
-            foreach (GameObject go in Hierarchy())
-                foreach (Component c in go.components.ToArray())
-                    if (c is Behaviour b) b.Disable();
+            DisableBehaviours();
             foreach (GameObject go in Hierarchy())
                 foreach (Component c in go.components.ToArray())
                     Host.Send(c, "OnDestroy");
