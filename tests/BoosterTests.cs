@@ -114,16 +114,20 @@ public class BoosterTests : GameTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void RewardedShowStartsAReadyVideo(bool ready)
+    public void FinishedBoosterVideoPlacesABomb(bool ready)
     {
-        if (ready) AMRSDK.loadRewardedVideo();
+        RewardedBoost boost = Balls((3, "Ball"));
+        if (ready) Add<AdsManager>("Ads");
+        Host.Frame();
         PreTutorial.rewardButton = false;
-        Balls().RewardedShow();
+        boost.RewardedShow();
         Equal(new[] { SoundBase.Instance.button }, speaker.played);
         Equal(!ready, Shown("Canvas/PreTutorial/Dynamite/RewardVideo"));
         Equal(ready ? 3 : 0, PlayerPrefs.GetInt("RewardedVideoAwards"));
         Equal(ready, PreTutorial.rewardButton);
         False(AMRSDK.isRewardedVideoReady());
+        AMRSDK.FinishVideo();
+        Equal(ready ? "Bomb" : "Ball", Tags(boost)[0].Substring(0, 4));
     }
 
     [Theory]
