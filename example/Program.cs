@@ -1,5 +1,6 @@
 // The start: does the engine's part for the menu scene (the objects a scene file would hold, the
-// components on them), runs frames, picks one daily reward, claims it and prints what was stored.
+// components on them), runs frames (the menu opens the daily reward screen), picks one daily reward,
+// claims it and prints what was stored.
 using System;
 using System.Collections.Generic;
 using InitScriptName;
@@ -60,6 +61,7 @@ static class Program
         init.AddComponent<InitScript>();
         init.AddComponent<AudioSource>();
         init.AddComponent<SoundBase>().play = new AudioClip { name = "play" };
+        init.AddComponent<AdsManager>();
         Make("Canvas").AddComponent<MenuLogScreen>();
         Make("Canvas/Login");
         Make("Canvas/MenuPlay", false);
@@ -82,8 +84,7 @@ static class Program
         Make("Canvas/DailyReward/Continue", false);
 
         Host.Run(1.1f);
-        Console.WriteLine("Daily reward available: " + manager.isDailyRewardAvailable());
-        Make("Canvas/DailyReward");
+        Console.WriteLine("Daily reward screen open: " + manager.gameObject.activeSelf);
         foreach (GameObject button in manager.buttons)
         {
             Console.WriteLine(button.name + " holds " + button.transform.Find("Reward/Face/Label/Text").GetComponent<Text>().text
@@ -92,7 +93,7 @@ static class Program
 
         manager.buttons[1].GetComponent<DailyRewardButton>().OnClick();
         Host.Run(2f);
-        Console.WriteLine("Claim shown: " + manager.claimButton.activeSelf);
+        Console.WriteLine("Claim shown: " + manager.claimButton.activeSelf + ", Double shown: " + manager.rewardedVideo.activeSelf);
         manager.claimReward();
         Host.Run(1.5f);
 

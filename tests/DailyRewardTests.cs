@@ -79,6 +79,7 @@ public class DailyRewardTests : GameTest
 
         Button(1).OnClick();
         Button(2).OnClick();
+        True(Button(1).rewardImage.activeSelf && Button(1).lockImage.GetComponent<Animation>().isPlaying);
         True(Button(1).isChosen);
         False(Button(2).isChosen);
         All(manager.buttons, b => False(b.transform.GetChild(0).gameObject.activeSelf));
@@ -102,9 +103,10 @@ public class DailyRewardTests : GameTest
     }
 
     [Fact]
-    public void ReadyVideoOffersDoubleWhichDoublesTheLabelAndThePayout()
+    public void FinishedDoubleVideoDoublesTheLabelAndThePayout()
     {
-        AMRSDK.loadRewardedVideo();
+        Add<AdsManager>("Ads");
+        Host.Frame();
         Pick("Colorball", 3);
         Host.Run(1.5f);
         True(manager.rewardedVideo.activeSelf);
@@ -112,7 +114,7 @@ public class DailyRewardTests : GameTest
         manager.WatchDoubleVideo();
         Equal(8, PlayerPrefs.GetInt("RewardedVideoAwards"));
         False(AMRSDK.isRewardedVideoReady());
-        manager.DoubleReward();
+        AMRSDK.FinishVideo();
         Equal("6", Label(manager.buttons[0]).text);
         False(manager.rewardedVideo.activeSelf);
         Host.Run(1.3f);

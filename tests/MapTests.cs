@@ -21,9 +21,11 @@ public class MapTests : GameTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void LoginScreenResetsTheMenuPrefsAndHidesLoginForASignedInUser(bool signedIn)
+    public void LoginScreenResetsTheMenuPrefsOpensTheDailyRewardOnANewDayAndHidesLoginForASignedInUser(bool signedIn)
     {
         FB.IsLoggedIn = signedIn;
+        if (signedIn) PlayerPrefs.SetString("LastRewardTime", System.DateTime.Now.ToString("O"));
+        Add<DailyRewardManager>("Canvas/DailyReward", false).buttons = new GameObject[0];
         PlayerPrefs.SetInt("MenuPlayOpen", 1);
         PlayerPrefs.SetInt("RewadLevels", 5);
         PlayerPrefs.SetInt("FirstDailyReward", 1);
@@ -33,6 +35,7 @@ public class MapTests : GameTest
         Host.Frame();
         Equal(new[] { 0, 0, 1, 0 }, new[] { "MenuPlayOpen", "RewadLevels", "openMenuPlay", "FirstDailyReward" }.Select(PlayerPrefs.GetInt));
         NotNull(GameObject.Find("AvatarManager(Clone)"));
+        Equal(!signedIn, Shown("Canvas/DailyReward"));
         Host.Run(0.95f);
         True(Make("Canvas/Login", null).activeSelf);
         Host.Run(0.1f);

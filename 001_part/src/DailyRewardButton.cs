@@ -34,7 +34,8 @@ public class DailyRewardButton : MonoBehaviour
     }
 
     /// <summary>
-    /// The button's click: the first tap on any button picks its reward; later taps do nothing.
+    /// The button's click: the first tap on any button picks its reward and turns it face up at
+    /// once; later taps do nothing.
     /// </summary>
     public void OnClick()
     {
@@ -44,6 +45,8 @@ public class DailyRewardButton : MonoBehaviour
         }
         DailyRewardManager.instance.isClicked = true;
         isChosen = true;
+        lockImage.GetComponent<Animation>().Play();
+        rewardImage.SetActive(true);
         DailyRewardManager.instance.chooseReward(reward, gameObject);
     }
 }

@@ -20,6 +20,12 @@ public class MenuLogScreen : MonoBehaviour
         {
             PlayerPrefs.SetInt("FirstDailyReward", 0);
         }
+        // The daily reward screen opens when no reward was picked yet today.
+        GameObject dailyReward = GameObject.Find("Canvas").transform.Find("DailyReward").gameObject;
+        if (dailyReward.GetComponent<DailyRewardManager>().isDailyRewardAvailable())
+        {
+            dailyReward.SetActive(true);
+        }
         // After one second, the Login button is hidden only if Facebook reports a signed-in user.
         Invoke("LoginBtnClose", 1f);
     }
