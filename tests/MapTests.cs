@@ -45,7 +45,7 @@ public class MapTests : GameTest
     [Theory]
     [InlineData(0, 0)]
     [InlineData(1, 1)]
-    public void MapScreenStartsMusicMutedByItsPrefAndShowsNewBoostAfterTheMenu(int music, int openMenuPlay)
+    public void MapScreenStartsMusicMutedByItsPrefShowsNewBoostAfterTheMenuAndGoesToMyLevel(int music, int openMenuPlay)
     {
         PlayerPrefs.SetInt("RewadLevels", 5);
         PlayerPrefs.SetInt("Music", music);
@@ -54,11 +54,18 @@ public class MapTests : GameTest
         prefab.AddComponent<AudioSource>();
         Host.AddPrefab("Prefabs/Music", prefab);
         Make("Canvas/NewBoost", false);
-        Add<MapScreen>("Map");
+        PlayerPrefs.SetInt("lastOpenedLevel", 9);
+        Pivot("Level10", 5);
+        Transform camera = Add<MapCamera>("Camera").transform;
+        camera.position = new Vector3(0, 0, -10);
+        MapScreen screen = Add<MapScreen>("Map");
         Host.Frame();
         Equal(0, PlayerPrefs.GetInt("RewadLevels"));
         Equal(music, GameObject.Find("Music(Clone)").GetComponent<AudioSource>().volume);
         Equal(openMenuPlay == 1, Make("Canvas/NewBoost", null).activeSelf);
+        screen.GoToMyLevel();
+        Host.Frame();
+        Equal(new Vector3(5, 1, -10), camera.position);
     }
 
     [Theory]

@@ -63,5 +63,11 @@ public class MapScreen : MonoBehaviour {
 
     public void Update()
     {
+        // Go to my level centres the map camera on the next level, the one Start named.
+        if (gogo)
+        {
+            FindObjectOfType<MapCamera>().SetPosition(GameObject.Find("LevelsMap").transform.Find("Levels").transform.Find(level).transform.Find("PathPivot").position);
+            gogo = false;
+        }
     }
 }
