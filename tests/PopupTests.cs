@@ -158,10 +158,11 @@ public class PopupTests : GameTest
     [Theory]
     [InlineData(0.5f, 1f)]
     [InlineData(0f, 0f)]
-    public void CompleteMenuRestoresFullVolumeASecondAfterItIsDisabled(float volume, float restored)
+    public void CompleteMenuRestoresFullVolumeASecondAfterItIsDeactivated(float volume, float restored)
     {
         speaker.volume = volume;
-        Add<menucomplete>("Complete").enabled = false;
+        Add<menucomplete>("Complete");
+        Make("Complete", false);
         Host.Run(0.95f);
         Equal(volume, speaker.volume);
         Host.Run(0.1f);

@@ -14,7 +14,8 @@ public class menucomplete : MonoBehaviour
 
     void OnDisable()
     {
-        StartCoroutine(Close());
+        // Run on SoundBase, which stays active: a deactivated popup cannot start a coroutine.
+        SoundBase.Instance.StartCoroutine(Close());
     }
     public IEnumerator Close()
     {
