@@ -4,12 +4,11 @@ using System.Collections.Generic;
 
 public class Notification
 {
-    public readonly string name, title, body;
+    public readonly string title, body;
     public bool sound, sticky;
 
     public Notification(string name, string title, string body)
     {
-        this.name = name;
         this.title = title;
         this.body = body;
     }

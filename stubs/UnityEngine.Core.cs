@@ -237,7 +237,6 @@ namespace UnityEngine
         internal override bool IsDestroyed => destroyed || gameObject == null;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         internal void Wake()
         {

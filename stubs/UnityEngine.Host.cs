@@ -32,7 +32,7 @@ namespace UnityEngine
         internal static readonly List<string> buildScenes = new List<string>();
         internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         internal static readonly string[] layers = new string[32];
-        internal static Scene activeScene = new Scene("", -1);
+        internal static Scene activeScene = new Scene("");
         internal static string pendingScene;
         internal static Vector2? click;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -55,7 +55,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             now = 0;
             frameCount = 0;
-            activeScene = new Scene("", -1);
+            activeScene = new Scene("");
             pendingScene = null;
             click = null;
             SceneManager.ClearHandlers();
@@ -144,7 +144,7 @@ namespace UnityEngine
             pendingScene = null;
             foreach (GameObject go in roots.ToArray())
                 if (!go.persistent) go.DestroyNow();
-            activeScene = new Scene(name, buildScenes.IndexOf(name));
+            activeScene = new Scene(name);
             if (sceneBuilders.TryGetValue(name, out Action build)) build?.Invoke();
             SceneManager.RaiseSceneLoaded(activeScene);
         }

@@ -9,14 +9,12 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        public Scene(string name, int buildIndex)
+        public Scene(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name { get; }
-        public int buildIndex { get; }
     }
 
     public static class SceneManager
