@@ -162,6 +162,24 @@ public class BoosterTests : GameTest
         Equal((step == 0, step == 2), (BoostVariables.AimBoost, BoostVariables.ExtraSwitchBallsBoost));
     }
 
+    [Fact]
+    public void NoBoosterIsGrantedWhenNoTutorialWasShown()
+    {
+        PlayerPrefs.SetInt("BoostTutorial", 3);
+        BoostIcon icon = Add<BoostIcon>("Canvas/MenuPlay/Image/Boosters/ExtraSwitchBallsBoost");
+        icon.checkswitch = icon.selectedSwap = Make("Check");
+        icon.gameObject.AddComponent<Animator>();
+        icon.gameObject.AddComponent<Button>();
+        Add<Button>("Canvas/MenuPlay/Image/Boosters/AimBoost");
+        Add<Button>("Canvas/MenuPlay/Image/Next");
+        BoostTutorial tutorial = Add<BoostTutorial>("Tutorial");
+        tutorial.AimTuto = Make("Tutorial/AimBoost", false);
+        tutorial.ExtraSwitchTuto = Make("Tutorial/ExtraSwitchBoost", false);
+        Host.Run(6.1f);
+        False(BoostVariables.ExtraSwitchBallsBoost);
+        True(tutorial.gameObject.activeSelf);
+    }
+
     [Theory]
     [InlineData("resetBoostsMap", 0, 40)]
     [InlineData("resetBoostsMap", 1, 20)]

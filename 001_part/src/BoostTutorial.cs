@@ -25,8 +25,8 @@ public class BoostTutorial : MonoBehaviour
             ExtraSwitchTuto.SetActive(true);
             PlayerPrefs.SetInt("BoostTutorial",3);
         }
-        // Started even when no tutorial is shown; TutorialClose runs after six seconds unless this
-        // object is deactivated first.
+        // Started even when no tutorial is shown; the shown one is closed after six seconds unless
+        // this object is deactivated first.
         StartCoroutine(TutorialCloseTime());
     }
     public void TutorialClose()
@@ -77,11 +77,11 @@ public class BoostTutorial : MonoBehaviour
     IEnumerator TutorialCloseTime()
     {
         yield return new WaitForSeconds(6f);
-        // Both branches call TutorialClose.
+        // Closes the tutorial that is shown; with none shown, no booster is granted.
         if(AimTuto.activeSelf)
         {
             TutorialClose();
-        }else{
+        }else if(ExtraSwitchTuto.activeSelf){
             TutorialClose();
         }
         if(GameObject.Find("Canvas").transform.Find("MenuPlay").transform.Find("Image").transform.Find("Next").gameObject.activeSelf==true)
