@@ -77,6 +77,17 @@ public class BoosterTests : GameTest
         Equal(GameState.GameTutorial, GamePlay.Instance.GameStatus);
     }
 
+    // With no ball below y 4 the whole board is the range; with no ball allowed, none is tried twice.
+    [Theory]
+    [InlineData(5f, "Ball", 1)]
+    [InlineData(3f, "ice", 0)]
+    public void BoostSearchEndsOnAnyBoard(float y, string tag, int bombs)
+    {
+        RewardedBoost boost = Balls(Enumerable.Repeat((y, tag), 3).ToArray());
+        boost.randomInterval();
+        Equal(bombs, Tags(boost).Count(t => t.StartsWith("Bomb")));
+    }
+
     [Theory]
     [InlineData(ModeGame.Vertical, true)]
     [InlineData(ModeGame.Animals, false)]

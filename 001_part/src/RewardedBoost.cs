@@ -12,6 +12,8 @@ public class RewardedBoost : MonoBehaviour {
 
 	private int counter;
 	private int firstballnumber;
+	// Picks already tried in the current setBomb search, so each ball is tried once at most.
+	private HashSet<int> triedBalls = new HashSet<int>();
 
 	public  List<GameObject> giantBall;
 
@@ -55,9 +57,9 @@ public class RewardedBoost : MonoBehaviour {
 		
 		counter++;
 		
-		// The recursion only stops once both ends are found, so no child below y = 4 means it
-		// never ends.
-		if (firstball == null || lastball == null)
+		// The recursion stops at the last child. With no child below y = 4, firstballnumber stays 0
+		// and the bomb may be picked from the whole board.
+		if (lastball == null)
         {
 			findBalls();
 		}else{
@@ -66,13 +68,22 @@ public class RewardedBoost : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Picks a random child between the first low ball and the last child and retries by recursion
-	/// until the pick can carry a bomb. If no child qualifies, the recursion never ends.
+	/// Picks a random untried child between the first low ball and the last child and retries by
+	/// recursion until the pick can carry a bomb. If no child qualifies, no bomb is placed.
 	/// </summary>
 	void setBomb(){
+		if (triedBalls.Count == counter - firstballnumber)
+		{
+			triedBalls.Clear();
+			return;
+		}
 		// The upper bound is exclusive. Because counter has already moved one past the last child,
 		// the last child can still be picked.
-		int randomBomb = UnityEngine.Random.Range(firstballnumber, counter);
+		int randomBomb;
+		do
+		{
+			randomBomb = UnityEngine.Random.Range(firstballnumber, counter);
+		} while (!triedBalls.Add(randomBomb));
 		GameObject myBomb = this.gameObject.transform.GetChild(randomBomb).gameObject;
 
 		if (giantBall != null)
@@ -153,6 +164,7 @@ public class RewardedBoost : MonoBehaviour {
 			}
 
 			StartCoroutine(FlyToBomb(myBomb));
+			triedBalls.Clear();
 			// Resets the scan state so the next boost starts from child 0.
 			counter = 0;
 			firstballnumber = 0;
