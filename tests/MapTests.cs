@@ -102,6 +102,19 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void NewPlayersCharacterStandsOnTheFirstLevel()
+    {
+        Pivot("Level01", 2);
+        Make("Canvas/Target");
+        Add<Camera>("Main Camera").tag = "MainCamera";
+        MainIconMove icon = Add<MainIconMove>("Character1", false);
+        icon.Crowns = new[] { Make("Crown2"), Make("Crown3"), Make("Crown4") };
+        Make("Character1");
+        Host.Run(2f);
+        Equal(new Vector3(2, 1, 0), icon.transform.position);
+    }
+
+    [Fact]
     public void RewardIconSlidesToTheNextLevelThenOpensMenuPlay()
     {
         PlayerPrefs.SetInt("lastOpenedLevel_rewarded", 9);

@@ -90,6 +90,11 @@ public class MainIconMove : MonoBehaviour
         {
             level2 = "Level" + PlayerPrefs.GetInt("lastOpenedLevel");
         }
+        // As in Start, there is no "Level00": with lastOpenedLevel 0 the path starts at Level01.
+        if (PlayerPrefs.GetInt("lastOpenedLevel") == 0)
+        {
+            level2 = level;
+        }
         lastPos = GameObject.Find("LevelsMap").transform.Find("Levels").transform.Find(level).transform.Find("PathPivot").gameObject.transform;
 
             // Only the object named Character1 gets its path, timer and camera set; others just
