@@ -29,6 +29,8 @@ public class UniversalCarrier : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            // The copy goes, so it must not subscribe to scene loads as well.
+            return;
         }
 
         
