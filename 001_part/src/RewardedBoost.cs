@@ -27,7 +27,7 @@ public class RewardedBoost : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Walks the children one per call, recursing until both firstball and lastball are set, and
+	/// Walks the children one per call, recursing until lastball (the last child) is set, and
 	/// then places the bomb. The recursion depth grows with the child count.
 	/// </summary>
 	public void findBalls()
