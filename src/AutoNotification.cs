@@ -10,10 +10,10 @@ public class AutoNotification : MonoBehaviour
         // Texts are looked up on each call, so the current language is used.
         title= Lean.LeanLocalization.GetTranslationText("Here is a new life");
         body= Lean.LeanLocalization.GetTranslationText("Here is a new life. Continue popping bubbles at Farm Bubbles!");
-        Notification notification1 = new Notification("Can Bitti Mesaj", title, body);
-        notification1.EnableSound(true);
-        notification1.SetSticky(false);
+        Notification notification = new Notification("Can Bitti Mesaj", title, body);
+        notification.EnableSound(true);
+        notification.SetSticky(false);
         // Notification id 1 is fixed, so every call uses the same id.
-        NotificationManager.ShowNotification(1, notification1, ((long) 60000), ((long) -1));
+        NotificationManager.ShowNotification(1, notification, 60000, -1);
     }
 }

@@ -97,30 +97,29 @@ public class DailyRewardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reveals the other buttons in random order. Each pass removes one entry from tmpp, so after
-    /// buttons.Length passes every button has been visited once; the chosen one is skipped but
-    /// still costs a 0.2 s pause. Example: 5 buttons take 0.5 + 5 × 0.2 = 1.5 s before Claim
-    /// appears.
+    /// Reveals the other buttons in random order. Each pass removes one entry from
+    /// unvisitedButtons, so after buttons.Length passes every button has been visited once; the
+    /// chosen one is skipped but still costs a 0.2 s pause. Example: 5 buttons take 0.5 + 5 × 0.2
+    /// = 1.5 s before Claim appears.
     /// </summary>
     IEnumerator showRewards(){
         yield return new WaitForSeconds(0.5f);
-        List<GameObject> tmpp = new List<GameObject>();
-        tmpp = buttons.ToList();
+        List<GameObject> unvisitedButtons = buttons.ToList();
         
         for (int i = 0; i < buttons.Length; i++)
         {
-            int j = UnityEngine.Random.Range(0, tmpp.Count);
-            if(tmpp.ElementAt(j).GetComponent<DailyRewardButton>().isChosen){
-                tmpp.RemoveAt(j);
+            int j = UnityEngine.Random.Range(0, unvisitedButtons.Count);
+            if(unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().isChosen){
+                unvisitedButtons.RemoveAt(j);
             }else{
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().lockImage.GetComponent<Animation>().Play();
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().lockImage.GetComponent<Animation>().Play();
                 // Unpicked rewards are drawn at half opacity to set them apart from the pick.
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = new Color(1f,1f, 1f, 0.5f );
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(1).GetComponent<Image>().color = new Color(1f,1f, 1f, 0.5f );
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = new Color(1f,1f, 1f, 0.5f );
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.GetComponent<Image>().enabled=false;
-                tmpp.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.SetActive(true);
-                tmpp.RemoveAt(j);
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = new Color(1f,1f, 1f, 0.5f );
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(1).GetComponent<Image>().color = new Color(1f,1f, 1f, 0.5f );
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = new Color(1f,1f, 1f, 0.5f );
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.GetComponent<Image>().enabled=false;
+                unvisitedButtons.ElementAt(j).GetComponent<DailyRewardButton>().rewardImage.SetActive(true);
+                unvisitedButtons.RemoveAt(j);
                 
             }
             yield return new WaitForSeconds(0.2f);

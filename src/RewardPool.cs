@@ -29,7 +29,6 @@ public class RewardPool : MonoBehaviour
         // The upper bound is exclusive, so 0..14 picks each row with equal chance.
         int rewardPos = Random.Range(0, 15);
         // A new array is returned, so callers can change it without touching the table.
-        int[] gameReceive = new int[]{Rewards[rewardPos, 0], Rewards[rewardPos, 1], Rewards[rewardPos, 2], Rewards[rewardPos, 3]};
-        return gameReceive;
+        return new int[]{Rewards[rewardPos, 0], Rewards[rewardPos, 1], Rewards[rewardPos, 2], Rewards[rewardPos, 3]};
     }
 }
