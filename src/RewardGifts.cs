@@ -23,7 +23,7 @@ public class RewardGifts : MonoBehaviour
                 OpenChestGift(1, 4);
                 // The same script runs on another object too; that copy sits higher (y -22 instead
                 // of -104) and keeps whatever label text it already has.
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     // Only this branch writes the timer label, under the child path "etiket/Text"
@@ -38,7 +38,7 @@ public class RewardGifts : MonoBehaviour
             case 3:
                 // With two items the chest sits left at x -127 and the extra gift right at x 115.
                 OpenChestGift(1, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -56,7 +56,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 5:
                 OpenChestGift(1, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -74,7 +74,7 @@ public class RewardGifts : MonoBehaviour
                 // Stages 7, 9, 25 and 29 use extra gift index 2, while stages 3, 5, 11, 13 and 19
                 // use index 3.
                 OpenChestGift(1, 2);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[2].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -90,7 +90,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 9:
                 OpenChestGift(1, 2);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[2].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -106,7 +106,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 11:
                 OpenChestGift(1, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -122,7 +122,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 13:
                 OpenChestGift(1, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -138,7 +138,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 15:
                 OpenChestGift(1, 4);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     rewardgift1[1].gameObject.transform.Find("etiket").transform.Find("Text").GetComponent<Text>().text = LeanLocalization.GetTranslationText("12 hrs");
@@ -150,7 +150,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 17:
                 OpenChestGift(1, 4);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     rewardgift1[1].gameObject.transform.Find("etiket").transform.Find("Text").GetComponent<Text>().text = LeanLocalization.GetTranslationText("10 hrs");
@@ -162,7 +162,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 19:
                 OpenChestGift(1, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -178,7 +178,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 21:
                 OpenChestGift(1, 4);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     rewardgift1[1].gameObject.transform.Find("etiket").transform.Find("Text").GetComponent<Text>().text = LeanLocalization.GetTranslationText("10 hrs");
@@ -190,7 +190,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 23:
                 OpenChestGift(1, 4);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     rewardgift1[1].gameObject.transform.Find("etiket").transform.Find("Text").GetComponent<Text>().text = LeanLocalization.GetTranslationText("8 hrs");
@@ -202,7 +202,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 25:
                 OpenChestGift(1, 2);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[2].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -218,7 +218,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 27:
                 OpenChestGift(1, 4);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(0, -104, 0);
                     rewardgift1[1].gameObject.transform.Find("etiket").transform.Find("Text").GetComponent<Text>().text = LeanLocalization.GetTranslationText("10 hrs");
@@ -230,7 +230,7 @@ public class RewardGifts : MonoBehaviour
                 break;
             case 29:
                 OpenChestGift(1, 2);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[1].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[2].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);
@@ -248,7 +248,7 @@ public class RewardGifts : MonoBehaviour
                 // Stage 31 is the only one that shows chest index 2, and its "etiket" label holds
                 // a count instead of a timer.
                 OpenChestGift(2, 3);
-                if ((gameObject.name == "RewardMenuGift"))
+                if (gameObject.name == "RewardMenuGift")
                 {
                     rewardgift1[2].GetComponent<RectTransform>().localPosition = new Vector3(-127, -104, 0);
                     rewardgift2[3].GetComponent<RectTransform>().localPosition = new Vector3(115, -104, 0);

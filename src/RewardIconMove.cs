@@ -27,7 +27,7 @@ public class RewardIconMove : MonoBehaviour
         lastOpenedLevel = PlayerPrefs.GetInt("lastOpenedLevel_rewarded") + 1;
         // Names are zero padded to two digits: 8 gives "Level09" for the target, and 9 gives
         // "Level09" for the start.
-        if ((PlayerPrefs.GetInt("lastOpenedLevel_rewarded") <= 8))
+        if (PlayerPrefs.GetInt("lastOpenedLevel_rewarded") <= 8)
         {
             level = "Level0" + (PlayerPrefs.GetInt("lastOpenedLevel_rewarded") + 1);
         }
@@ -35,7 +35,7 @@ public class RewardIconMove : MonoBehaviour
         {
             level = "Level" + (PlayerPrefs.GetInt("lastOpenedLevel_rewarded") + 1);
         }
-        if ((PlayerPrefs.GetInt("lastOpenedLevel_rewarded") <= 9))
+        if (PlayerPrefs.GetInt("lastOpenedLevel_rewarded") <= 9)
         {
             level2 = "Level0" + (PlayerPrefs.GetInt("lastOpenedLevel_rewarded"));
         }

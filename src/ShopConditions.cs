@@ -50,23 +50,23 @@ public class ShopConditions : MonoBehaviour
         // entries. Any other value leaves every shop and banner hidden.
         switch (PlayerPrefs.GetInt("buyer"))
         {
-            case (0):
+            case 0:
                 Shops[0].gameObject.SetActive(true);
                 Banners[0].gameObject.SetActive(true);
                 break;
-            case (1):
+            case 1:
                 Shops[1].gameObject.SetActive(true);
                 Banners[1].gameObject.SetActive(true);
                 break;
-            case (2):
+            case 2:
                 Shops[2].gameObject.SetActive(true);
                 Banners[2].gameObject.SetActive(true);
                 break;
-            case (3):
+            case 3:
                 Shops[3].gameObject.SetActive(true);
                 Banners[3].gameObject.SetActive(true);
                 break;
-            case (4):
+            case 4:
                 Shops[4].gameObject.SetActive(true);
                 Banners[4].gameObject.SetActive(true);
                 break;

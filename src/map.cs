@@ -5,18 +5,18 @@ using System.Xml.Serialization;
 /// </summary>
 public class map
 {
-	[XmlAttributeAttribute("version")]
+	[XmlAttribute("version")]
 	public string version;
-	[XmlAttributeAttribute("orientation")]
+	[XmlAttribute("orientation")]
 	public string orientation;
 
-	[XmlAttributeAttribute("width")]
+	[XmlAttribute("width")]
 	public string width;
-	[XmlAttributeAttribute("height")]
+	[XmlAttribute("height")]
 	public string height;
 
-	[XmlAttributeAttribute("tilewidth")]
+	[XmlAttribute("tilewidth")]
 	public string tilewidth;
-	[XmlAttributeAttribute("tileheight")]
+	[XmlAttribute("tileheight")]
 	public string tileheight;
 }
