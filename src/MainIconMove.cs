@@ -18,7 +18,7 @@ public class MainIconMove : MonoBehaviour
 	GameObject mainCamera;
 	GameObject targetIcon;
     public GameObject[] Crowns;
-	bool gogo = false;
+	bool isMoving = false;
     private void OnEnable()
     {
         Debug.Log("CrownSession : " + PlayerPrefs.GetInt("SessionCrown"));
@@ -155,7 +155,7 @@ public class MainIconMove : MonoBehaviour
             Crowns[2].gameObject.SetActive(false);
         }
 
-        if (gogo)
+        if (isMoving)
         {
 
        
@@ -173,6 +173,6 @@ public class MainIconMove : MonoBehaviour
         // Resetting the clock here makes the journey start at firstPos rather than from the
         // earlier StartToMap time.
         StartTime = Time.time;
-        gogo = true;
+        isMoving = true;
     }
 }

@@ -18,7 +18,7 @@ public class MapScreen : MonoBehaviour {
 
     float StartTime;
     Vector3 newPosition;
-    bool gogo = false;
+    bool centreOnLevel = false;
     void Start () {
 
         // Resets RewadLevels on every map load; the login screen does the same.
@@ -58,16 +58,16 @@ public class MapScreen : MonoBehaviour {
 
     public void GoToMyLevel()
     {
-        gogo = true;
+        centreOnLevel = true;
     }
 
     public void Update()
     {
         // Go to my level centres the map camera on the next level, the one Start named.
-        if (gogo)
+        if (centreOnLevel)
         {
             FindObjectOfType<MapCamera>().SetPosition(GameObject.Find("LevelsMap").transform.Find("Levels").transform.Find(level).transform.Find("PathPivot").position);
-            gogo = false;
+            centreOnLevel = false;
         }
     }
 }

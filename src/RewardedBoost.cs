@@ -17,7 +17,7 @@ public class RewardedBoost : MonoBehaviour {
 
 	public  List<GameObject> giantBall;
 
-	//%% Prebabilities %%//
+	//%% Probabilities %%//
 	public int smallBombProbability = 60;
 	public int mediumBombProbability = 90;
 	public int bigBombProbability = 100;
