@@ -5,10 +5,10 @@ public class AutoDestroy : MonoBehaviour
     private void OnEnable()
     {
         // Destroys this object one second after it is enabled.
-        Invoke("Hide",1f);
+        Invoke("DestroyMe",1f);
     }
     
-    private void Hide()
+    private void DestroyMe()
     {
         Destroy(gameObject);
     }

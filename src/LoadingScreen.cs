@@ -9,9 +9,9 @@ public class LoadingScreen : MonoBehaviour {
     void Start()
     {
         gameObject.transform.GetChild(0).gameObject.SetActive(true);
-        Invoke("Destroy", 1f);
+        Invoke("Hide", 1f);
     }
-    void Destroy()
+    void Hide()
     {
         gameObject.SetActive(false);
     }
